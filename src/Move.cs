@@ -1,0 +1,1 @@
+public enum Move { punch, block, kick }

@@ -1,0 +1,4 @@
+public static class ScoreStorer
+{
+  public static string winner;
+}

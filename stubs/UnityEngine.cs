@@ -1,0 +1,148 @@
+// A plain stand-in for the Unity engine, which is not rebuilt here: only what the scripts and host/Program.cs call.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+  public class SerializeField : Attribute { }
+
+  public enum KeyCode { Escape = 27, A = 97, D = 100, J = 106, K = 107, L = 108, S = 115 }
+
+  public static class Input
+  {
+    // The keys typed this frame, which the host sets.
+    public static string typed = "";
+
+    public static bool GetKeyDown( KeyCode _key ) => typed.Contains( (char)_key );
+  }
+
+  public static class Application
+  {
+    public static bool quit;
+
+    public static void Quit() => quit = true;
+  }
+
+  public static class Time
+  {
+    public static float time;
+  }
+
+  public class WaitForSeconds
+  {
+    public float seconds;
+
+    public WaitForSeconds( float _seconds ) => seconds = _seconds;
+  }
+
+  public class GameObject
+  {
+    public List< Component > components = new List< Component >();
+
+    public T AddComponent< T >() where T : Component, new()
+    {
+      T component = new T { gameObject = this };
+      components.Add( component );
+      SceneManager.scene.Add( component );
+      return component;
+    }
+  }
+
+  public class Component
+  {
+    public GameObject gameObject;
+
+    public T GetComponent< T >() => gameObject.components.OfType< T >().FirstOrDefault();
+  }
+
+  public class CanvasGroup : Component
+  {
+    public float alpha = 1;
+  }
+
+  public class MonoBehaviour : Component
+  {
+    List< (IEnumerator routine, float due) > routines = new List< (IEnumerator, float) >();
+    int stops;
+
+    public void StartCoroutine( IEnumerator _routine )
+    {
+      int s = stops;
+      if ( _routine.MoveNext() && s == stops )
+      {
+        routines.Add( ( _routine, Time.time + ( ( _routine.Current as WaitForSeconds )?.seconds ?? 0 ) ) );
+      }
+    }
+
+    public void StopAllCoroutines()
+    {
+      routines.Clear();
+      stops++;
+    }
+
+    internal void Resume()
+    {
+      foreach ( var r in routines.Where( _r => _r.due <= Time.time ).ToList() )
+      {
+        if ( routines.Remove( r ) )
+        {
+          StartCoroutine( r.routine );
+        }
+      }
+    }
+  }
+}
+
+namespace UnityEngine.UI
+{
+  public class Text : Component
+  {
+    public string text;
+  }
+}
+
+namespace UnityEngine.SceneManagement
+{
+  public static class SceneManager
+  {
+    // The host's scene builders by build index, and the open scene's components in the order they were added.
+    public static Action[] builders;
+    public static List< Component > scene = new List< Component >();
+    public static event Action FrameEnd;
+    static int due = -1;
+
+    public static void LoadScene( int _index ) => due = _index;
+
+    public static void Frame()
+    {
+      if ( due >= 0 )
+      {
+        Send( "OnDisable" );
+        scene.Clear();
+        builders[due]();
+        due = -1;
+        Send( "Awake" );
+        Send( "OnEnable" );
+        Send( "Start" );
+      }
+      Send( "Update" );
+      foreach ( MonoBehaviour behaviour in scene.OfType< MonoBehaviour >().ToList() )
+      {
+        behaviour.Resume();
+      }
+      FrameEnd?.Invoke();
+    }
+
+    static void Send( string _message )
+    {
+      foreach ( Component component in scene.ToList() )
+      {
+        component.GetType().GetMethod( _message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic )?.Invoke( component, null );
+      }
+    }
+  }
+}
