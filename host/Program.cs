@@ -1,5 +1,4 @@
-// Does the Unity host's part and no more: builds the three scenes of the build on the engine stand-in in stubs/,
-// runs their frames and prints what they show.
+// Does the Unity host's part and no more: builds the scenes, runs their frames and prints what they show.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +11,7 @@ using UnityEngine.SceneManagement;
 
 public static class Program
 {
-  static Dictionary< char, Action > buttons = new Dictionary< char, Action >();
+  static Dictionary< char, Action > buttons = new();
 
   static Program() => SceneManager.builders = new Action[] { Welcome, Fight, GameOver };
 
@@ -22,16 +21,18 @@ public static class Program
     WelcomeScript welcome = Add< WelcomeScript >();
     Set( welcome, "rules", rules.gameObject.AddComponent< RulesPanel >() );
     Label( "[P]lay [R]ules [Q]uit" );
-    buttons = new Dictionary< char, Action > { { 'p', welcome.Play }, { 'r', welcome.Rules }, { 'q', welcome.Quit } };
+    buttons = new() { { 'p', welcome.Play }, { 'r', welcome.Rules }, { 'q', welcome.Quit } };
   }
 
   static void Fight()
   {
     RefereeScript referee = Add< RefereeScript >();
-    Set( referee, "players", new[] { Player( KeyCode.A, KeyCode.S, KeyCode.D ), Player( KeyCode.J, KeyCode.K, KeyCode.L ) } );
+    Set( referee, "players", new[] {
+      Set( Add< PlayerScript >(), "keys", new[] { KeyCode.A, KeyCode.S, KeyCode.D } ),
+      Set( Add< PlayerScript >(), "keys", new[] { KeyCode.J, KeyCode.K, KeyCode.L } ) } );
     Set( referee, "infoText", Label( "", true ) );
     Set( Add< TimerScript >(), "text", Label( "" ) );
-    buttons = new Dictionary< char, Action >();
+    buttons = new();
   }
 
   static void GameOver()
@@ -39,14 +40,7 @@ public static class Program
     GameOverScript gameOver = Add< GameOverScript >();
     Set( gameOver, "resultsText", Label( "" ) );
     Label( "[P]lay [Q]uit" );
-    buttons = new Dictionary< char, Action > { { 'p', gameOver.Play }, { 'q', gameOver.Quit } };
-  }
-
-  static PlayerScript Player( params KeyCode[] _keys )
-  {
-    PlayerScript player = Add< PlayerScript >();
-    Set( player, "keys", _keys );
-    return player;
+    buttons = new() { { 'p', gameOver.Play }, { 'q', gameOver.Quit } };
   }
 
   static T Add< T >() where T : Component, new() => new GameObject().AddComponent< T >();
@@ -62,15 +56,14 @@ public static class Program
     return text;
   }
 
-  /// <summary>
-  /// Sets a script's private [SerializeField] field, as a scene's inspector values are.
-  /// </summary>
-  static void Set( object _script, string _field, object _value ) =>
-    _script.GetType().GetField( _field, BindingFlags.Instance | BindingFlags.NonPublic ).SetValue( _script, _value );
+  static T Set< T >( T _script, string _field, object _value )
+  {
+    typeof( T ).GetField( _field, BindingFlags.Instance | BindingFlags.NonPublic ).SetValue( _script, _value );
+    return _script;
+  }
 
   /// <summary>
-  /// Clicks the buttons of the keys typed since the last frame, presses them all, runs one frame 0.02 s on
-  /// and returns the texts on screen.
+  /// Clicks and presses the keys typed, runs a frame and returns the screen.
   /// </summary>
   public static string Frame( string _typed )
   {
@@ -79,7 +72,7 @@ public static class Program
       buttons[key]();
     }
     Input.typed = _typed;
-    Time.time += .02f;
+    Time.time += .02m;
     SceneManager.Frame();
     return string.Join( " | ", SceneManager.scene.OfType< Text >()
       .Where( _t => !string.IsNullOrEmpty( _t.text ) && ( _t.GetComponent< CanvasGroup >()?.alpha ?? 1 ) > 0 )

@@ -10,9 +10,6 @@ public class PlayerScript : MonoBehaviour
   public Move move;
   public int health = 10;
 
-  /// <summary>
-  /// This player's punch, block and kick keys, in Move's order.
-  /// </summary>
   [SerializeField]
   KeyCode[] keys;
 
@@ -30,7 +27,7 @@ public class PlayerScript : MonoBehaviour
   }
 
   /// <summary>
-  /// Plays the chosen move; the referee calls it for both players at "Fight!".
+  /// Plays the chosen move at "Fight!".
   /// </summary>
   public void SetPower() => move = chosenMove;
 
@@ -47,9 +44,6 @@ public class PlayerScript : MonoBehaviour
     StartCoroutine( LoadGameOver() );
   }
 
-  /// <summary>
-  /// Waits out the info text's show and fade, then loads the game-over scene.
-  /// </summary>
   IEnumerator LoadGameOver()
   {
     yield return new WaitForSeconds( 2.5f );

@@ -7,16 +7,15 @@ namespace DG.Tweening
 {
   public static class ShortcutExtensions
   {
-    /// <summary>
-    /// Moves alpha in a straight line from where it is to _alpha over _seconds, a step each engine frame.
-    /// </summary>
+    // Moves alpha in a straight line to _alpha over _seconds, a step each engine frame.
     public static void DOFade( this CanvasGroup _group, float _alpha, float _seconds )
     {
-      float from = _group.alpha, start = Time.time;
+      float from = _group.alpha;
+      decimal start = Time.time;
       Action step = null;
       step = () =>
       {
-        float done = Math.Min( ( Time.time - start ) / _seconds, 1 );
+        float done = Math.Min( (float)( ( Time.time - start ) / (decimal)_seconds ), 1 );
         _group.alpha = from + ( _alpha - from ) * done;
         if ( done >= 1 )
         {

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine, which is not rebuilt here: only what the scripts and host/Program.cs call.
+// A plain stand-in for the Unity engine, which is not rebuilt: only what the scripts and the host call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ namespace UnityEngine
 
   public static class Input
   {
-    // The keys typed this frame, which the host sets.
     public static string typed = "";
 
     public static bool GetKeyDown( KeyCode _key ) => typed.Contains( (char)_key );
@@ -29,7 +28,8 @@ namespace UnityEngine
 
   public static class Time
   {
-    public static float time;
+    // Decimal, so that frames 0.02 s apart land exactly on the waits.
+    public static decimal time;
   }
 
   public class WaitForSeconds
@@ -41,7 +41,7 @@ namespace UnityEngine
 
   public class GameObject
   {
-    public List< Component > components = new List< Component >();
+    public List< Component > components = new();
 
     public T AddComponent< T >() where T : Component, new()
     {
@@ -66,7 +66,7 @@ namespace UnityEngine
 
   public class MonoBehaviour : Component
   {
-    List< (IEnumerator routine, float due) > routines = new List< (IEnumerator, float) >();
+    List< (IEnumerator routine, decimal due) > routines = new();
     int stops;
 
     public void StartCoroutine( IEnumerator _routine )
@@ -74,7 +74,7 @@ namespace UnityEngine
       int s = stops;
       if ( _routine.MoveNext() && s == stops )
       {
-        routines.Add( ( _routine, Time.time + ( ( _routine.Current as WaitForSeconds )?.seconds ?? 0 ) ) );
+        routines.Add( ( _routine, Time.time + (decimal)( ( _routine.Current as WaitForSeconds )?.seconds ?? 0 ) ) );
       }
     }
 
@@ -109,9 +109,9 @@ namespace UnityEngine.SceneManagement
 {
   public static class SceneManager
   {
-    // The host's scene builders by build index, and the open scene's components in the order they were added.
+    // The host's scene builders by build index, and the open scene's components in the order added.
     public static Action[] builders;
-    public static List< Component > scene = new List< Component >();
+    public static List< Component > scene = new();
     public static event Action FrameEnd;
     static int due = -1;
 
@@ -130,10 +130,7 @@ namespace UnityEngine.SceneManagement
         Send( "Start" );
       }
       Send( "Update" );
-      foreach ( MonoBehaviour behaviour in scene.OfType< MonoBehaviour >().ToList() )
-      {
-        behaviour.Resume();
-      }
+      Send( "Resume" );
       FrameEnd?.Invoke();
     }
 
